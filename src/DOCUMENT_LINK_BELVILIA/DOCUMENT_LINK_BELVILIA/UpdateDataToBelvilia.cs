@@ -201,7 +201,7 @@ namespace UPDATEDATATOVPARCRM
             f.dt = dt;
             if (f.ShowDialog() == DialogResult.OK)
             {
-
+                txtStringConnect.BelviliaText = f.sConnect;
             }
         }
 

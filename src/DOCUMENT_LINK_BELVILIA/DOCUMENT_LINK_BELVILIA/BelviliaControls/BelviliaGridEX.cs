@@ -1,0 +1,6 @@
+namespace BelviliaControls
+{
+    public class BelviliaGridEX : Janus.Windows.GridEX.GridEX
+    {
+    }
+}

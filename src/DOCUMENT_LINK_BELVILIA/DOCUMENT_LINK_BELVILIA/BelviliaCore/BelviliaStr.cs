@@ -1,0 +1,6 @@
+namespace BelviliaCore
+{
+    public class BelviliaStr
+    {
+    }
+}
