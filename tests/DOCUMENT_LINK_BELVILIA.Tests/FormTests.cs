@@ -77,7 +77,7 @@ namespace DOCUMENT_LINK_BELVILIA.Tests
             ftn.SQL_ExecuteNonQuery("INSERT INTO HT_UPDATE_DATA(ID_COMMAND_SQL) VALUES('L1')", crm);
             Show();
             DataTable tables = (DataTable)Ctl<VparlblComboBox>("cboTableDich").DataSource;
-            Assert.That(tables.Rows.Cast<DataRow>().Select(r => r["name"]), Is.SupersetOf(new[] { "DM_SQLCONNECT", "HT_UPDATE_DATA", "HT_UPDATE_DATA_DETAIL" }));
+            Assert.That(Values(tables, "name"), Is.SupersetOf(new[] { "DM_SQLCONNECT", "HT_UPDATE_DATA", "HT_UPDATE_DATA_DETAIL" }));
             Assert.That(Ctl<VparlblComboBox>("cboKieuDL").SelectedValue, Is.EqualTo(2));
             DataTable commands = Grid("dtgCommand");
             Assert.That(commands.Rows[0]["ID_COMMAND_SQL"], Is.EqualTo("L1"));
@@ -113,7 +113,7 @@ namespace DOCUMENT_LINK_BELVILIA.Tests
             Ctl<VparlblEditBox>("txtStringConnect").BelviliaText = nguon;
             Assert.That(Modal(Ctl<Button>("btnTestConnect").PerformClick), Is.EqualTo(new[] { "Kết nối thành công!" }));
             DataTable tables = (DataTable)Ctl<VparlblComboBox>("cboTable").DataSource;
-            Assert.That(tables.Rows.Cast<DataRow>().Select(r => r["name"]), Is.EqualTo(new[] { "KH_NGUON", "V_KH_NGUON" }));
+            Assert.That(Values(tables, "name"), Is.EqualTo(new[] { "KH_NGUON", "V_KH_NGUON" }));
             Ctl<VparlblEditBox>("txtStringConnect").BelviliaText = nguon.Replace("password=", "password=x");
             Assert.That(Modal(Ctl<Button>("btnTestConnect").PerformClick), Has.One.StartsWith("Kết nối thất bại:").And.Contains("Login failed"));
         }
@@ -122,23 +122,20 @@ namespace DOCUMENT_LINK_BELVILIA.Tests
         public void SourceTable_ShowsRowsQueryAndColumns()
         {
             Show();
-            Ctl<VparlblEditBox>("txtStringConnect").BelviliaText = nguon;
-            Modal(Ctl<Button>("btnTestConnect").PerformClick);
+            ConnectSource();
             Choose(Ctl<VparlblComboBox>("cboTable"), "V_KH_NGUON");
             Assert.That(Grid("dtgNguon").Rows.Count, Is.EqualTo(2));
             Assert.That(Ctl<VparlblEditBox>("txtSql").BelviliaText, Is.EqualTo("SELECT * FROM V_KH_NGUON"));
-            Assert.That(((DataTable)Field("dt_Dulieu")).Rows.Cast<DataRow>().Select(r => r["TENCOT"]), Is.EqualTo(new[] { "MA", "TEN" }));
+            Assert.That(Values((DataTable)Field("dt_Dulieu"), "TENCOT"), Is.EqualTo(new[] { "MA", "TEN" }));
         }
 
         [Test]
         public void SourceQuery_RunsTypedQuery()
         {
             Show();
-            Ctl<VparlblEditBox>("txtStringConnect").BelviliaText = nguon;
-            Ctl<VparlblEditBox>("txtSql").BelviliaText = "SELECT TEN, DIEM FROM KH_NGUON WHERE DIEM > 5";
-            Ctl<Button>("btnSql2000").PerformClick();
+            SourceQuery("SELECT TEN, DIEM FROM KH_NGUON WHERE DIEM > 5");
             Assert.That(Grid("dtgNguon").Rows[0]["TEN"], Is.EqualTo("An"));
-            Assert.That(((DataTable)Field("dt_Dulieu")).Rows.Cast<DataRow>().Select(r => r["TENCOT"]), Is.EqualTo(new[] { "TEN", "DIEM" }));
+            Assert.That(Values((DataTable)Field("dt_Dulieu"), "TENCOT"), Is.EqualTo(new[] { "TEN", "DIEM" }));
         }
 
         [Test]
@@ -151,7 +148,7 @@ namespace DOCUMENT_LINK_BELVILIA.Tests
             Assert.That(map.Select("SOURCE='J_NHOM'")[0]["DATA"], Is.EqualTo("NHOM"));
             Assert.That(Grid("dtgDich").Columns.Count, Is.EqualTo(8));
             DataGridViewComboBoxCell data = (DataGridViewComboBoxCell)Ctl<BelviliaGridEX>("dtgChon").Rows[1].Cells["DATA"];
-            Assert.That(((DataTable)data.DataSource).Rows.Cast<DataRow>().Select(r => r["TENCOT"]), Has.Member("NHOM").And.Exactly(7).Items);
+            Assert.That(Values((DataTable)data.DataSource, "TENCOT"), Has.Member("NHOM").And.Exactly(7).Items);
         }
 
         [Test]
@@ -179,7 +176,7 @@ namespace DOCUMENT_LINK_BELVILIA.Tests
             Ctl<VparlblEditBox>("txtIDCommand").BelviliaText = "T1b";
             Ctl<Button>("btnSave").PerformClick();
             saved = Crm("SELECT * FROM HT_UPDATE_DATA");
-            Assert.That(saved.Rows.Cast<DataRow>().Select(r => r["ID_COMMAND_SQL"]), Is.EqualTo(new[] { "T1b" }));
+            Assert.That(Values(saved, "ID_COMMAND_SQL"), Is.EqualTo(new[] { "T1b" }));
             Assert.That(Crm("SELECT COLUMN_TO FROM HT_UPDATE_DATA_DETAIL WHERE J_UPDATE_DATA=" + saved.Rows[0]["A_UPDATE_DATA"]).Rows.Count, Is.EqualTo(6));
         }
 
@@ -201,7 +198,7 @@ namespace DOCUMENT_LINK_BELVILIA.Tests
             Edit("dtgCommand", 0, "ORDERS", 2);
             Edit("dtgCommand", 1, "ORDERS", 1);
             Ctl<Button>("btnOrder").PerformClick();
-            Assert.That(Crm("SELECT ID_COMMAND_SQL FROM HT_UPDATE_DATA ORDER BY ORDERS").Rows.Cast<DataRow>().Select(r => r[0]), Is.EqualTo(new[] { "B", "A" }));
+            Assert.That(Values(Crm("SELECT ID_COMMAND_SQL FROM HT_UPDATE_DATA ORDER BY ORDERS"), "ID_COMMAND_SQL"), Is.EqualTo(new[] { "B", "A" }));
         }
 
         [Test]
@@ -212,7 +209,7 @@ namespace DOCUMENT_LINK_BELVILIA.Tests
             Show();
             Edit("dtgCommand", 0, "DELETES", true);
             Ctl<Button>("btnDelete").PerformClick();
-            Assert.That(Grid("dtgCommand").Rows.Cast<DataRow>().Select(r => r["ID_COMMAND_SQL"]), Is.EqualTo(new[] { "B" }));
+            Assert.That(Values(Grid("dtgCommand"), "ID_COMMAND_SQL"), Is.EqualTo(new[] { "B" }));
             Assert.That(Crm("SELECT * FROM HT_UPDATE_DATA_DETAIL").Rows.Count, Is.EqualTo(1));
         }
 
@@ -263,9 +260,7 @@ namespace DOCUMENT_LINK_BELVILIA.Tests
         public void Export_WritesSourceRowsToThongKe()
         {
             Show();
-            Ctl<VparlblEditBox>("txtStringConnect").BelviliaText = nguon;
-            Ctl<VparlblEditBox>("txtSql").BelviliaText = "SELECT MA, TEN FROM KH_NGUON";
-            Ctl<Button>("btnSql2000").PerformClick();
+            SourceQuery("SELECT MA, TEN FROM KH_NGUON");
             Assert.That(() => { Modal(Ctl<Button>("btnHelp").PerformClick); }, Throws.InstanceOf<System.ComponentModel.Win32Exception>()); // Mono opens no file (FACTS)
             string xml = File.ReadAllText(Path.Combine(Bin, "HopDong", "THONGKE.xls"));
             Assert.That(xml, Does.Contain("<Data ss:Type=\"String\">MA</Data>").And.Contains(">Bình<"));
@@ -278,7 +273,7 @@ namespace DOCUMENT_LINK_BELVILIA.Tests
             Assert.That(Ctl<VparlblEditBox>("txtFileName").BelviliaText, Is.EqualTo(Xls));
             Assert.That(Ctl<VparlblEditBox>("txtStringConnect").BelviliaText, Does.Contain("Data Source=" + Xls + ";"));
             DataTable sheets = (DataTable)Ctl<VparlblComboBox>("cboTable").DataSource;
-            Assert.That(sheets.Rows.Cast<DataRow>().Select(r => r["TABLE_NAME"]), Is.EqualTo(new[] { "KhachHang$", "Trong$" }));
+            Assert.That(Values(sheets, "TABLE_NAME"), Is.EqualTo(new[] { "KhachHang$", "Trong$" }));
         }
 
         [Test]
@@ -289,7 +284,7 @@ namespace DOCUMENT_LINK_BELVILIA.Tests
             Choose(Ctl<VparlblComboBox>("cboTable"), "KhachHang$");
             Assert.That(Grid("dtgNguon").Rows.Cast<DataRow>().Select(r => r["TEN"] + ":" + r["DIEM"]), Is.EqualTo(new[] { "Cúc:8.5", "Dũng:6" }));
             Choose(Ctl<VparlblComboBox>("cboTableDich"), "KHACH_HANG");
-            Assert.That(((DataTable)Field("dt_Dulieu")).Rows.Cast<DataRow>().Select(r => r["TENCOT"]), Is.EqualTo(new[] { "MA", "TEN", "NHOM", "DIEM" }));
+            Assert.That(Values((DataTable)Field("dt_Dulieu"), "TENCOT"), Is.EqualTo(new[] { "MA", "TEN", "NHOM", "DIEM" }));
         }
 
         [Test]
@@ -313,6 +308,23 @@ namespace DOCUMENT_LINK_BELVILIA.Tests
         object Field(string name) { return typeof(UpdateDataToBelvilia).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form); }
         DataTable Grid(string name) { return (DataTable)Ctl<BelviliaGridEX>(name).DataSource; }
         DataTable Crm(string sql) { return ftn.DT_DataTable(sql, crm); }
+
+        static IEnumerable<object> Values(DataTable dt, string column) { return dt.Rows.Cast<DataRow>().Select(r => r[column]); }
+
+        // The source connection typed and tested, as a user does first.
+        void ConnectSource()
+        {
+            Ctl<VparlblEditBox>("txtStringConnect").BelviliaText = nguon;
+            Modal(Ctl<Button>("btnTestConnect").PerformClick);
+        }
+
+        // A query typed in "Câu truy vấn" and run with "Connect Sql2000".
+        void SourceQuery(string sql)
+        {
+            Ctl<VparlblEditBox>("txtStringConnect").BelviliaText = nguon;
+            Ctl<VparlblEditBox>("txtSql").BelviliaText = sql;
+            Ctl<Button>("btnSql2000").PerformClick();
+        }
 
         // Runs act; answers each modal window it opens: a MessageBox is read and closed, a dialog goes to answer.
         static List<string> Modal(Action act, Action<Form> answer = null)
@@ -384,19 +396,15 @@ namespace DOCUMENT_LINK_BELVILIA.Tests
         void PrepareSqlCommand(string id, string sql)
         {
             Show();
-            Ctl<VparlblEditBox>("txtStringConnect").BelviliaText = nguon;
-            Modal(Ctl<Button>("btnTestConnect").PerformClick);
+            ConnectSource();
             Choose(Ctl<VparlblComboBox>("cboTable"), "KH_NGUON");
-            Ctl<VparlblEditBox>("txtSql").BelviliaText = sql;
-            Ctl<Button>("btnSql2000").PerformClick();
+            SourceQuery(sql);
             Choose(Ctl<VparlblComboBox>("cboTableDich"), "KHACH_HANG");
             Ctl<VparlblEditBox>("txtIDCommand").BelviliaText = id;
-            DataTable map = Grid("dtgChon");
             foreach (string column in new[] { "MA", "TEN", "NGAY", "ACTIVE", "DIEM", "TIEN", "J_NHOM" })
-                Edit("dtgChon", map.Rows.IndexOf(map.Select("SOURCE='" + column + "'")[0]), "DATA", column == "J_NHOM" ? "NHOM" : column);
-            int nhom = map.Rows.IndexOf(map.Select("SOURCE='J_NHOM'")[0]);
-            Edit("dtgChon", nhom, "TABLES", "DM_NHOM");
-            Edit("dtgChon", nhom, "COLUMNS", "MA_NHOM");
+                Edit("dtgChon", Array.IndexOf(Target, column), "DATA", column == "J_NHOM" ? "NHOM" : column);
+            Edit("dtgChon", 3, "TABLES", "DM_NHOM");
+            Edit("dtgChon", 3, "COLUMNS", "MA_NHOM");
         }
         #endregion
     }
