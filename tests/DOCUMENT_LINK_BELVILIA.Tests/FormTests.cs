@@ -48,7 +48,7 @@ namespace DOCUMENT_LINK_BELVILIA.Tests
                 + "CREATE VIEW V_KH_NGUON AS SELECT MA, TEN FROM KH_NGUON;", nguon);
             ftn.SQL_ExecuteNonQuery("CREATE TABLE DM_NHOM(A_NHOM INT IDENTITY(1,1) PRIMARY KEY, MA_NHOM NVARCHAR(20));"
                 + "INSERT INTO DM_NHOM(MA_NHOM) VALUES('THUONG');INSERT INTO DM_NHOM(MA_NHOM) VALUES('VIP');"
-                + "CREATE TABLE KHACH_HANG(A_KHACH_HANG INT IDENTITY(1,1) PRIMARY KEY, MA NVARCHAR(20), TEN NVARCHAR(100), J_NHOM INT,"
+                + "CREATE TABLE KHACH_HANG(A_KHACH_HANG INT IDENTITY(1,1) PRIMARY KEY, MA NVARCHAR(20) UNIQUE, TEN NVARCHAR(100), J_NHOM INT,"
                 + " NGAY DATETIME, ACTIVE BIT, DIEM FLOAT, TIEN DECIMAL(18,2));", crm);
         }
 
@@ -174,10 +174,17 @@ namespace DOCUMENT_LINK_BELVILIA.Tests
             Assert.That(Grid("dtgCommand").Rows.Count, Is.EqualTo(1));
             Edit("dtgChon", 7, "DATA", "");
             Ctl<VparlblEditBox>("txtIDCommand").BelviliaText = "T1b";
+            Ctl<VparlblEditBox>("txtSql").BelviliaText = "SELECT MA FROM KH_NGUON";
             Ctl<Button>("btnSave").PerformClick();
             saved = Crm("SELECT * FROM HT_UPDATE_DATA");
-            Assert.That(Values(saved, "ID_COMMAND_SQL"), Is.EqualTo(new[] { "T1b" }));
+            Assert.That(Values(saved, "ID_COMMAND_SQL").Concat(Values(saved, "SQLEXQ")), Is.EqualTo(new[] { "T1b", "SELECT MA FROM KH_NGUON" }));
             Assert.That(Crm("SELECT COLUMN_TO FROM HT_UPDATE_DATA_DETAIL WHERE J_UPDATE_DATA=" + saved.Rows[0]["A_UPDATE_DATA"]).Rows.Count, Is.EqualTo(6));
+            // A new command under the same ID gets its own details.
+            form.Dispose();
+            form = new UpdateDataToBelvilia();
+            PrepareSqlCommand("T1b", "SELECT * FROM KH_NGUON");
+            Ctl<Button>("btnSave").PerformClick();
+            Assert.That(Crm("SELECT * FROM HT_UPDATE_DATA_DETAIL WHERE J_UPDATE_DATA=" + Field("iCommand")).Rows.Count, Is.EqualTo(7));
         }
 
         [Test]
@@ -223,11 +230,13 @@ namespace DOCUMENT_LINK_BELVILIA.Tests
             PrepareSqlCommand("T2", "SELECT * FROM KH_NGUON WHERE MA='KH02'");
             Ctl<Button>("btnSave").PerformClick();
             ftn.SQL_ExecuteNonQuery("UPDATE HT_UPDATE_DATA SET ORDERS = 3 - A_UPDATE_DATA + (SELECT MIN(A_UPDATE_DATA) FROM HT_UPDATE_DATA)", crm);
-            Ctl<Button>("btnInsert").PerformClick();
+            Assert.That(Modal(Ctl<Button>("btnInsert").PerformClick), Is.Empty);
             DataTable rows = Crm("SELECT * FROM KHACH_HANG ORDER BY A_KHACH_HANG");
             Assert.That(rows.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray.Skip(1))), Is.EqualTo(new[] {
                 "KH02|Bình|0|" + new DateTime(2024, 2, 1) + "|False|3.25|99.9900",
                 "KH01|An|2|" + new DateTime(2024, 1, 15, 8, 30, 0) + "|True|7.5|1200.5000" }));
+            // Run again: both rows break the unique MA, and the user is told.
+            Assert.That(Modal(Ctl<Button>("btnInsert").PerformClick), Has.One.StartsWith("Cập nhật lỗi 2 dòng: "));
         }
 
         [Test]
@@ -238,8 +247,12 @@ namespace DOCUMENT_LINK_BELVILIA.Tests
             System.Windows.Forms.Timer timer = (System.Windows.Forms.Timer)Field("chUpdate");
             Ctl<CheckBox>("chAuto").Checked = true;
             Assert.That(new object[] { Ctl<Button>("btnInsert").Enabled, timer.Enabled, timer.Interval }, Is.EqualTo(new object[] { false, true, 300000 }));
+            Action validated = () => typeof(Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Ctl<TextBox>("txtNumberTime"), new object[] { EventArgs.Empty });
             Ctl<TextBox>("txtNumberTime").Text = "2";
-            typeof(Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Ctl<TextBox>("txtNumberTime"), new object[] { EventArgs.Empty });
+            validated();
+            Assert.That(timer.Interval, Is.EqualTo(120000));
+            Ctl<TextBox>("txtNumberTime").Text = "";
+            validated();
             Assert.That(timer.Interval, Is.EqualTo(120000));
             typeof(System.Windows.Forms.Timer).GetMethod("OnTick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(timer, new object[] { EventArgs.Empty });
             Assert.That(Crm("SELECT * FROM KHACH_HANG").Rows.Count, Is.EqualTo(2));

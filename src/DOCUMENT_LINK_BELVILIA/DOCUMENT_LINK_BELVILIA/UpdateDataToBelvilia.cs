@@ -359,7 +359,7 @@ namespace UPDATEDATATOVPARCRM
                 cmd.Parameters.Add("@SCONNECT_FROM", SqlDbType.NVarChar).Value = txtStringConnect.BelviliaText;
                 cmd.Parameters.Add("@SQLEXQ", SqlDbType.NVarChar).Value = txtSql.BelviliaText;
                 cmd.ExecuteNonQuery();
-                sSql = "SELECT * FROM HT_UPDATE_DATA WHERE ID_COMMAND_SQL=@ID_COMMAND_SQL";
+                sSql = "SELECT * FROM HT_UPDATE_DATA WHERE ID_COMMAND_SQL=@ID_COMMAND_SQL ORDER BY A_UPDATE_DATA DESC";
                 cmd = new SqlCommand(sSql, sqlcon);
                 cmd.Parameters.Add("@ID_COMMAND_SQL", SqlDbType.NVarChar).Value = txtIDCommand.BelviliaText;
                 dt = new DataTable();
@@ -393,13 +393,14 @@ namespace UPDATEDATATOVPARCRM
             }
             else
             {
-                sSql = "UPDATE HT_UPDATE_DATA SET ID_COMMAND_SQL=@ID_COMMAND_SQL,ID_DATATYPE_FROM=@ID_DATATYPE_FROM,SCONNECT_FROM=@SCONNECT_FROM,TABLE_FROM=@TABLE_FROM,TABLE_TO=@TABLE_TO WHERE  A_UPDATE_DATA=@A_UPDATE_DATA";
+                sSql = "UPDATE HT_UPDATE_DATA SET ID_COMMAND_SQL=@ID_COMMAND_SQL,ID_DATATYPE_FROM=@ID_DATATYPE_FROM,SCONNECT_FROM=@SCONNECT_FROM,TABLE_FROM=@TABLE_FROM,TABLE_TO=@TABLE_TO,SQLEXQ=@SQLEXQ WHERE  A_UPDATE_DATA=@A_UPDATE_DATA";
                 cmd = new SqlCommand(sSql, sqlcon);
                 cmd.Parameters.Add("@ID_COMMAND_SQL", SqlDbType.NVarChar).Value = txtIDCommand.BelviliaText;
                 cmd.Parameters.Add("@ID_DATATYPE_FROM", SqlDbType.Int).Value = ftn.ObjectToInt(cboKieuDL.SelectedValue);
                 cmd.Parameters.Add("@TABLE_FROM", SqlDbType.NVarChar).Value = cboTable.BelviliaText;
                 cmd.Parameters.Add("@TABLE_TO", SqlDbType.NVarChar).Value = cboTableDich.BelviliaText;
                 cmd.Parameters.Add("@SCONNECT_FROM", SqlDbType.NVarChar).Value = txtStringConnect.BelviliaText;
+                cmd.Parameters.Add("@SQLEXQ", SqlDbType.NVarChar).Value = txtSql.BelviliaText;
                 cmd.Parameters.Add("@A_UPDATE_DATA", SqlDbType.Int).Value = iCommand;
                 cmd.ExecuteNonQuery();
                 #region Insert
@@ -470,6 +471,8 @@ namespace UPDATEDATATOVPARCRM
                 SqlConnection sqlcon = new SqlConnection(sConnTo);
                 sqlcon.Open();
                 SqlCommand cmd = new SqlCommand();
+                int iLoi = 0;
+                string sLoi = "";
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     #region Edit SQL
@@ -609,10 +612,10 @@ namespace UPDATEDATATOVPARCRM
                                 }
                                 cmd.ExecuteNonQuery();
                             }
-                            catch (Exception)
+                            catch (Exception ex)
                             {
-
-
+                                iLoi++;
+                                sLoi = ex.Message;
                             }
                         }
 
@@ -620,6 +623,8 @@ namespace UPDATEDATATOVPARCRM
                     #endregion
                 }
                 sqlcon.Close();
+                if (iLoi > 0)
+                    MessageBox.Show("Cập nhật lỗi " + iLoi + " dòng: " + sLoi);
             }
         }
 
@@ -711,7 +716,9 @@ namespace UPDATEDATATOVPARCRM
 
         private void txtNumberTime_Validated(object sender, EventArgs e)
         {
-            chUpdate.Interval = ftn.ObjectToInt(txtNumberTime.Text) * 60000;
+            int iNumberTime = ftn.ObjectToInt(txtNumberTime.Text);
+            if (iNumberTime > 0)
+                chUpdate.Interval = iNumberTime * 60000;
         }
 
         private void btnSql2000_Click(object sender, EventArgs e)
