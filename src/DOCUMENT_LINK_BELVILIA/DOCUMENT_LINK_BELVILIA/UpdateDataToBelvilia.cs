@@ -533,34 +533,34 @@ namespace UPDATEDATATOVPARCRM
                             {
                                 cmd = new SqlCommand(sSql, sqlcon);
                                 string[] sTO_EDIT = sColumn_TO_KEY.Split(',');
-                                string[] strxx = sDtTypes.Split(',');
-                                string[] strc = sColumn_From.Split(',');
+                                string[] strDtTypes = sDtTypes.Split(',');
+                                string[] strColumnFrom = sColumn_From.Split(',');
                                 string[] strTable = sTableRe.Split(',');
                                 string[] strColumnRe = sColumn_RE.Split(',');
                                 string[] strKeys = sKeys.Split(',');
                                 for (int k = 0; k < sTO_EDIT.Length; k++)
                                 {
-                                    if (strxx[k] == "System.String")
+                                    if (strDtTypes[k] == "System.String")
                                     {
                                         if (strTable[k] == "")
                                         {
-                                            cmd.Parameters.Add(sTO_EDIT[k], SqlDbType.NVarChar).Value = ftn.ObjectToString(dt_insert.Rows[g][strc[k]]);
+                                            cmd.Parameters.Add(sTO_EDIT[k], SqlDbType.NVarChar).Value = ftn.ObjectToString(dt_insert.Rows[g][strColumnFrom[k]]);
                                         }
                                         else
                                         {
                                         }
                                     }
-                                    if (strxx[k] == "System.Int32")
+                                    if (strDtTypes[k] == "System.Int32")
                                     {
                                         if (strTable[k] == "")
                                         {
-                                            cmd.Parameters.Add(sTO_EDIT[k], SqlDbType.Int).Value = ftn.ObjectToInt(dt_insert.Rows[g][strc[k]]);
+                                            cmd.Parameters.Add(sTO_EDIT[k], SqlDbType.Int).Value = ftn.ObjectToInt(dt_insert.Rows[g][strColumnFrom[k]]);
                                         }
                                         else
                                         {
                                             string sSqlDmB = "SELECT * FROM " + strTable[k] + " WHERE " + strColumnRe[k] + "=@VALUE";
                                             SqlCommand cmdDmB = new SqlCommand(sSqlDmB, sqlcon);
-                                            cmdDmB.Parameters.Add("@VALUE", SqlDbType.NVarChar).Value = ftn.ObjectToString(dt_insert.Rows[g][strc[k]]);
+                                            cmdDmB.Parameters.Add("@VALUE", SqlDbType.NVarChar).Value = ftn.ObjectToString(dt_insert.Rows[g][strColumnFrom[k]]);
                                             DataTable dtSqlDmB = new DataTable();
                                             new SqlDataAdapter(cmdDmB).Fill(dtSqlDmB);
                                             if (dtSqlDmB != null && dtSqlDmB.Rows.Count > 0)
@@ -569,41 +569,41 @@ namespace UPDATEDATATOVPARCRM
                                                 cmd.Parameters.Add(sTO_EDIT[k], SqlDbType.Int).Value = 0;
                                         }
                                     }
-                                    if (strxx[k] == "System.DateTime")
+                                    if (strDtTypes[k] == "System.DateTime")
                                     {
                                         if (strTable[k] == "")
                                         {
-                                            cmd.Parameters.Add(sTO_EDIT[k], SqlDbType.DateTime).Value = ftn.ObjectToDateTime(dt_insert.Rows[g][strc[k]]);
+                                            cmd.Parameters.Add(sTO_EDIT[k], SqlDbType.DateTime).Value = ftn.ObjectToDateTime(dt_insert.Rows[g][strColumnFrom[k]]);
                                         }
                                         else
                                         {
                                         }
                                     }
-                                    if (strxx[k] == "System.Boolean")
+                                    if (strDtTypes[k] == "System.Boolean")
                                     {
                                         if (strTable[k] == "")
                                         {
-                                            cmd.Parameters.Add(sTO_EDIT[k], SqlDbType.Bit).Value = ftn.ObjectToBool(dt_insert.Rows[g][strc[k]]);
+                                            cmd.Parameters.Add(sTO_EDIT[k], SqlDbType.Bit).Value = ftn.ObjectToBool(dt_insert.Rows[g][strColumnFrom[k]]);
                                         }
                                         else
                                         {
                                         }
                                     }
-                                    if (strxx[k] == "System.Double")
+                                    if (strDtTypes[k] == "System.Double")
                                     {
                                         if (strTable[k] == "")
                                         {
-                                            cmd.Parameters.Add(sTO_EDIT[k], SqlDbType.Float).Value = ftn.ObjectToDouble(dt_insert.Rows[g][strc[k]]);
+                                            cmd.Parameters.Add(sTO_EDIT[k], SqlDbType.Float).Value = ftn.ObjectToDouble(dt_insert.Rows[g][strColumnFrom[k]]);
                                         }
                                         else
                                         {
                                         }
                                     }
-                                    if (strxx[k] == "System.Decimal")
+                                    if (strDtTypes[k] == "System.Decimal")
                                     {
                                         if (strTable[k] == "")
                                         {
-                                            cmd.Parameters.Add(sTO_EDIT[k], SqlDbType.Decimal).Value = ftn.ObjectToDecimal(dt_insert.Rows[g][strc[k]]);
+                                            cmd.Parameters.Add(sTO_EDIT[k], SqlDbType.Decimal).Value = ftn.ObjectToDecimal(dt_insert.Rows[g][strColumnFrom[k]]);
                                         }
                                         else
                                         {
