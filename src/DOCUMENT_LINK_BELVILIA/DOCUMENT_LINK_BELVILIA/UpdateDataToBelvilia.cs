@@ -634,8 +634,8 @@ namespace UPDATEDATATOVPARCRM
             OpenFileDialog open = new OpenFileDialog();
             if (open.ShowDialog() == DialogResult.OK)
             {
-                string con = open.FileName;
-                sConn = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + con + ";Extended Properties=Excel 8.0;";
+                string sFileName = open.FileName;
+                sConn = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + sFileName + ";Extended Properties=Excel 8.0;";
                 concon.ConnectionString = sConn;
                 concon.Open();
                 DataTable dt = concon.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Tables, new Object[] { null, null, null, "TABLE" });
@@ -643,7 +643,7 @@ namespace UPDATEDATATOVPARCRM
                 cboTable.ValueMember = "TABLE_NAME";
                 cboTable.DataSource = dt;
                 concon.Close();
-                txtFileName.BelviliaText = con;
+                txtFileName.BelviliaText = sFileName;
                 txtStringConnect.BelviliaText = sConn;
             }
         }
