@@ -140,7 +140,7 @@ namespace UPDATEDATATOVPARCRM
         }
         private string ReCreateSQLConnect()
         {
-            string get_strConn = "";
+            string strConn = "";
             try
             {
 
@@ -150,31 +150,31 @@ namespace UPDATEDATATOVPARCRM
                     {
                         if (iSql)
                         {
-                            get_strConn = "Persist Security Info = True;data source=" + sServerName + "\\SQLEXPRESS";//data source
-                            get_strConn += ";initial catalog=" + sDataBaseName;//tên CSDL
-                            get_strConn += ";user id=" + sTaikhoan;
-                            get_strConn += ";password=" + sMatkhau;
-                            get_strConn += ";";
+                            strConn = "Persist Security Info = True;data source=" + sServerName + "\\SQLEXPRESS";//data source
+                            strConn += ";initial catalog=" + sDataBaseName;//tên CSDL
+                            strConn += ";user id=" + sTaikhoan;
+                            strConn += ";password=" + sMatkhau;
+                            strConn += ";";
 
                         }
                         else
                         {
-                            get_strConn = "Persist Security Info = True;data source=" + sServerName;//data source
-                            get_strConn += ";initial catalog=" + sDataBaseName;//tên CSDL
-                            get_strConn += ";user id=" + sTaikhoan;
-                            get_strConn += ";password=" + sMatkhau;
-                            get_strConn += ";";
+                            strConn = "Persist Security Info = True;data source=" + sServerName;//data source
+                            strConn += ";initial catalog=" + sDataBaseName;//tên CSDL
+                            strConn += ";user id=" + sTaikhoan;
+                            strConn += ";password=" + sMatkhau;
+                            strConn += ";";
                         }
                     }
                     else
                     {
                         if (iSql)
                         {
-                            get_strConn = "Server=" + sServerName + "\\SQLEXPRESS;Database=" + sDataBaseName + ";User ID=" + sTaikhoan + ";Password=" + sMatkhau + ";Integrated Security=SSPI"; ;
+                            strConn = "Server=" + sServerName + "\\SQLEXPRESS;Database=" + sDataBaseName + ";User ID=" + sTaikhoan + ";Password=" + sMatkhau + ";Integrated Security=SSPI"; ;
                         }
                         else
                         {
-                            get_strConn = "Server=" + sServerName + ";Database=" + sDataBaseName + ";User ID=" + sTaikhoan + ";Password=" + sMatkhau + ";Integrated Security=SSPI"; ;
+                            strConn = "Server=" + sServerName + ";Database=" + sDataBaseName + ";User ID=" + sTaikhoan + ";Password=" + sMatkhau + ";Integrated Security=SSPI"; ;
                         }
 
 
@@ -182,13 +182,13 @@ namespace UPDATEDATATOVPARCRM
                 }
                 else
                 {
-                    get_strConn = "Data Source=.\\SQLEXPRESS;AttachDbFilename=|DataDirectory|BELVILIA_CRM_MAU.mdf;Integrated Security=True;Connect Timeout=30;User Instance=True";
+                    strConn = "Data Source=.\\SQLEXPRESS;AttachDbFilename=|DataDirectory|BELVILIA_CRM_MAU.mdf;Integrated Security=True;Connect Timeout=30;User Instance=True";
                 }
             }
             catch
             {
             }
-            return get_strConn;
+            return strConn;
         }
 
 
