@@ -104,7 +104,6 @@ namespace UPDATEDATATOVPARCRM
             try
             {
                 if (_sysSQLFileName == null || _sysSQLFileName.Length == 0) return "";
-                string svData = "";
                 if (File.Exists(_sysSQLFileName))
                 {
                     StreamReader fs = File.OpenText(_sysSQLFileName);
@@ -170,11 +169,11 @@ namespace UPDATEDATATOVPARCRM
                     {
                         if (iSql)
                         {
-                            strConn = "Server=" + sServerName + "\\SQLEXPRESS;Database=" + sDataBaseName + ";User ID=" + sTaikhoan + ";Password=" + sMatkhau + ";Integrated Security=SSPI"; ;
+                            strConn = "Server=" + sServerName + "\\SQLEXPRESS;Database=" + sDataBaseName + ";User ID=" + sTaikhoan + ";Password=" + sMatkhau + ";Integrated Security=SSPI";
                         }
                         else
                         {
-                            strConn = "Server=" + sServerName + ";Database=" + sDataBaseName + ";User ID=" + sTaikhoan + ";Password=" + sMatkhau + ";Integrated Security=SSPI"; ;
+                            strConn = "Server=" + sServerName + ";Database=" + sDataBaseName + ";User ID=" + sTaikhoan + ";Password=" + sMatkhau + ";Integrated Security=SSPI";
                         }
 
 
